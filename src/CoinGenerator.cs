@@ -610,7 +610,7 @@ public class CoinGenerator : MonoBehaviour
 	}
 
 	void Generate(){
-		int coinPos = Random.Range (-1, 1);
+		int coinPos = Random.Range (-1, 2);
 		// Integer Random.Range excludes its upper bound, so a row holds 5 to 19 coins.
 		int coinsxBlock = Random.Range (5, 20);
 		Vector3 tmpPos = new Vector3 (0, 0, 0);

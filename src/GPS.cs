@@ -82,8 +82,8 @@ public class GPS : MonoBehaviour
             if (success)
             {
                 Debug.Log("aut : succes");
-                Death_UnlockAchievement(PlayerPrefs.GetInt("Deaths", 0));
                 isSignin = true;
+                Death_UnlockAchievement(PlayerPrefs.GetInt("Deaths", 0));
             }
             else
             {

@@ -69,7 +69,7 @@ public class ObstacleBrick : MonoBehaviour {
 		float speed = gm.globalSpeed * Time.deltaTime * 2;
 		
 		//Mover el objeto hacia abajo
-		transform.Translate(0,-speed,0);
+		transform.Translate(0,-speed,0,Space.World);
 		
 		if(enableRotation) {
 			//Rotar el objeto en su eje Z.

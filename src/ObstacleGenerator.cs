@@ -27,8 +27,8 @@ public class ObstacleGenerator : MonoBehaviour {
 		// value of maxIntensity or more always passes the roll.
 		if(objectsIntensity>Random.Range(0,maxIntensity) && t <=0) {
 			
-			// Random.Range with ints excludes the upper bound, so g is only -1 or 0.
-			int g = Random.Range(-1,1);
+			// Random.Range with ints excludes the upper bound, so g is -1, 0 or 1.
+			int g = Random.Range(-1,2);
 			
 			Instantiate(coinPrefab, new Vector3(g,transform.position.y,transform.position.z),Quaternion.identity);
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Security;
 using UnityEngine.Purchasing;
 using UnityEngine.Advertisements;
 
@@ -186,9 +185,8 @@ public class ShapeHitManager : MonoBehaviour {
 				
 				si.ChangeScale(0.35f);
 				
-				// No space is added before playstorePage, so the link is joined straight onto the
-				// last word.
-				string message = "Try it! It's free and awesome! Get high score and don't crash!" + gm.playstorePage;
+				// A space keeps the link apart from the message's last word.
+				string message = "Try it! It's free and awesome! Get high score and don't crash! " + gm.playstorePage;
 				
 				ShareBunch.GetInstance().ShareText(message);
 				

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// A pooled way-arrow: it falls with the field and goes back to its pool below the screen.
+/// </summary>
+public class FallingObject : MonoBehaviour {
+
+	GManager gm;
+	public CoinGenerator coingen;
+	public PoolObject poolobj;
+
+	public void Init (GManager gamemanager, CoinGenerator cgen, int index) {
+		gm = gamemanager;
+		coingen = cgen;
+		poolobj = GetComponent<PoolObject> ();
+		poolobj.index = index;
+		poolobj.avaiable = true;
+		gameObject.SetActive (false);
+	}
+
+	void Update () {
+		transform.Translate (0, -gm.globalSpeed * Time.deltaTime * 2, 0, Space.World);
+
+		if (transform.position.y < -10f) {
+			poolobj.avaiable = true;
+			gameObject.SetActive (false);
+		}
+	}
+}
