@@ -63,6 +63,8 @@ public abstract class GameTest : IDisposable
 	{
 		Run("tap PlayButton");
 		Assert.Equal(GManager.GameStatus.Play, gm.gameStatus);
+		// The tap's finger has left; the player is back in the centre.
+		Frames(1);
 	}
 
 	/// <summary>Crashes the run on a wall laid on the player.</summary>
