@@ -131,17 +131,6 @@ public static class Scene
 		cg.supercoinRing = Ring("SupercoinRing", 0.5f, 2, false, gm, cg);
 		cg.plus100Prefab = Pooled<FlyingGUIItem>("Plus100", "Untagged", 0);
 
-		// Falling obstacles in the three lanes, which come faster as the field speeds up.
-		GameObject obstacles = new GameObject("ObstacleGenerator");
-		obstacles.transform.position = new Vector3(0, 7, 0);
-		ObstacleGenerator og = obstacles.AddComponent<ObstacleGenerator>();
-		og.coinPrefab = Prefab("Obstacle", "Obstacle", 0);
-		og.coinPrefab.AddComponent<ObstacleBrick>().poolobj = og.coinPrefab.AddComponent<PoolObject>();
-		og.objectsIntensity = 1;
-		og.maxIntensity = 10;
-		og.delayTime = 4;
-		og.decreaseFactor = 1;
-
 		// A crash or a broken wall on HIGH leaves a distortion whose ring destroys its owner.
 		GameObject distortion = Prefab("DistortionFX", "Untagged", 0);
 		GameObject distortionRing = Ring("DistortionRing", 0.4f, 4, true, gm, cg);
@@ -162,6 +151,18 @@ public static class Scene
 		rpe.fixedPos = true;
 		gm.ringPulseEmitter = rpe;
 		GameObject play = gm.panels[(int)GManager.GameStatus.Play] = Panel("PlayPanel");
+		// On the play screen, falling obstacles in the three lanes, which come faster as the field
+		// speeds up.
+		GameObject obstacles = Child(play, "ObstacleGenerator");
+		obstacles.transform.position = new Vector3(0, 7, 0);
+		ObstacleGenerator og = obstacles.AddComponent<ObstacleGenerator>();
+		og.coinPrefab = Prefab("Obstacle", "Obstacle", 0);
+		og.coinPrefab.AddComponent<ObstacleBrick>().poolobj = og.coinPrefab.AddComponent<PoolObject>();
+		og.objectsIntensity = 1;
+		og.maxIntensity = 10;
+		og.delayTime = 4;
+		og.decreaseFactor = 1;
+
 		gm.gameCompletePanel = Panel("GameCompletePanel", "Play_GameCompleteButtonHome");
 		gm.gameCompletePanel.transform.SetParent(play.transform);
 		gm.gameCompletePanel.SetActive(false);

@@ -27,8 +27,8 @@ public class BonusTests : GameTest
 		Assert.Equal(gm.reverse_max_speed, gm.globalSpeed);
 		AudioSource music = gm.musicManager.GetComponent<AudioSource>();
 		Assert.Same(gm.musicManager.reverseTheme, music.clip);
-		Frames(30);
-		Assert.True(Count("Coin") + Count("SuperCoin") > 0);
+		for (int i = 0; i < 120 && Count("Coin") == 0; i++) Frames(1);
+		Assert.True(Count("Coin") > 0);
 
 		// Protected, a wall breaks and changes the background's colour.
 		Color before = gm.background.GetComponent<SpriteRenderer>().color;

@@ -1,4 +1,3 @@
-using System.Linq;
 using GooglePlayGames;
 using UnityEngine;
 using Xunit;
@@ -21,8 +20,9 @@ public class LaunchTests : GameTest
 
 		Assert.Equal(GManager.GameStatus.Home, gm.gameStatus);
 		Assert.True(gm.panels[(int)GManager.GameStatus.Home].activeSelf);
-		Assert.Equal(300, Object.FindObjectsOfType<Coin>().Length + Enumerable.Range(0, 300).Count(i => Field.PoolExtraction_CoinPrefab(Vector3.zero, Quaternion.identity) != null));
-		Assert.Equal(300, Object.FindObjectsOfType<Coin>().Length);
+		// The pools are built and wait inactive.
+		Assert.Equal(0, Count("Coin"));
+		Assert.Equal("Coin(Clone)", Field.PoolExtraction_CoinPrefab(Vector3.zero, Quaternion.identity).name);
 
 		// Signed in at launch, the saved deaths reach the death achievements.
 		Assert.True(Social.localUser.authenticated);

@@ -136,10 +136,13 @@ public class RunTests : GameTest
 	public void ObstaclesFallInThreeLanesAndComeFasterWithSpeed()
 	{
 		Launch();
+		StartRun();
+		// Protected, the player breaks the walls and the run goes on.
+		gm.playerProtected = true;
 		var lanes = new HashSet<float>();
-		int Spawned(float speed)
+		int Spawned(int score)
 		{
-			gm.globalSpeed = speed;
+			gm.AddScore(score);
 			var seen = new HashSet<GameObject>();
 			for (int i = 0; i < 900; i++) {
 				Frames(1);
@@ -148,8 +151,10 @@ public class RunTests : GameTest
 			lanes.UnionWith(seen.Select(g => g.transform.position.x));
 			return seen.Count;
 		}
-		int slow = Spawned(1);
-		int fast = Spawned(8);
+		int slow = Spawned(0);
+		Assert.Equal(gm.startSpeed, gm.globalSpeed);
+		int fast = Spawned(50000);
+		Assert.Equal(gm.maxSpeed, gm.globalSpeed);
 		Assert.True(fast > slow, fast + " > " + slow);
 		Assert.Equal(new[] { -1f, 0, 1 }, lanes.OrderBy(x => x));
 	}
