@@ -14,7 +14,7 @@ public class CrashTests : GameTest
 		GameObject wall = Crash();
 		Assert.Contains("[vibrate]", Log);
 		Assert.True(Player.crashSound.isPlaying);
-		Assert.True(Object.FindObjectsOfType<TimeKiller>().Any(t => t.name == "WallCrashFX(Clone)" && t.GetComponent<ParticleSystem>().isPlaying));
+		Assert.Contains(Object.FindObjectsOfType<TimeKiller>(), t => t.name == "WallCrashFX(Clone)" && t.GetComponent<ParticleSystem>().isPlaying);
 		Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "DistortionFX(Clone)");
 		Assert.NotNull(Camera.main.GetComponent<iTween>());
 		Assert.True(gm.musicManager.fadeOut);

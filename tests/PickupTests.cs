@@ -39,7 +39,7 @@ public class PickupTests : GameTest
 		// The series of ten coins holds the multiplier at 2.
 		Assert.Equal(gm.multiplierDivisor + 1 + 5 * 200, gm.score);
 		Assert.Equal(5, Player.superCoinSeries);
-		Assert.True(Object.FindObjectsOfType<FX_Shape_Explosion>().Any(f => f.GetComponent<ParticleSystem>().isPlaying));
+		Assert.Contains(Object.FindObjectsOfType<FX_Shape_Explosion>(), f => f.GetComponent<ParticleSystem>().isPlaying);
 		Assert.NotEmpty(Object.FindObjectsOfType<FlyingGUIItem>());
 		Assert.True(PlayGamesPlatform.Instance.GetAchievement("YOUR_ACHIEVEMENT_ID_COIN_1").IsUnlocked);
 		Assert.True(PlayGamesPlatform.Instance.GetAchievement("YOUR_ACHIEVEMENT_ID_COIN_2").IsUnlocked);
