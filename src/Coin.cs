@@ -1,30 +1,24 @@
 using UnityEngine;
 
 /// <summary>
-/// A pooled coin: it falls with the field, is pulled to the player while the magnet runs, and goes
-/// back to its pool below the screen.
+/// A pooled coin: it falls like a FallingObject and is pulled to the player while the magnet runs.
 /// </summary>
-public class Coin : MonoBehaviour {
+public class Coin : FallingObject {
 
-	GManager gm;
-	public CoinGenerator coingen;
-	public PoolObject poolobj;
+	protected override void Update () {
+		base.Update ();
 
-	public void Init (GManager gamemanager, CoinGenerator cgen, int index) {
-		gm = gamemanager;
-		coingen = cgen;
-		poolobj = GetComponent<PoolObject> ();
-		poolobj.index = index;
-		poolobj.avaiable = true;
-		gameObject.SetActive (false);
-	}
-
-	void Update () {
-		transform.Translate (0, -gm.globalSpeed * Time.deltaTime * 2, 0, Space.World);
+		MagnetAttraction ma = GetComponent<MagnetAttraction> ();
+		// Back in the pool, a reused coin must not stay pulled toward the player.
+		if (!gameObject.activeSelf) {
+			if (ma != null) {
+				ma.enabled = false;
+			}
+			return;
+		}
 
 		// Below y -2 the magnet pulls the coin in; PlayerTrigger turns the pull off when it is taken.
 		if (gm.magnetTimer > 0 && transform.position.y < -2f) {
-			MagnetAttraction ma = GetComponent<MagnetAttraction> ();
 			if (ma == null) {
 				ma = gameObject.AddComponent<MagnetAttraction> ();
 				ma.target = gm.player;
@@ -33,14 +27,6 @@ public class Coin : MonoBehaviour {
 				ma.target = gm.player;
 				ma.ResetSpeedFactor ();
 			}
-		}
-
-		if (transform.position.y < -10f) {
-			poolobj.avaiable = true;
-			if (GetComponent<MagnetAttraction> () != null) {
-				GetComponent<MagnetAttraction> ().enabled = false;
-			}
-			gameObject.SetActive (false);
 		}
 	}
 }

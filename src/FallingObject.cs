@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class FallingObject : MonoBehaviour {
 
-	GManager gm;
+	protected GManager gm;
 	public CoinGenerator coingen;
 	public PoolObject poolobj;
 
@@ -18,7 +18,7 @@ public class FallingObject : MonoBehaviour {
 		gameObject.SetActive (false);
 	}
 
-	void Update () {
+	protected virtual void Update () {
 		transform.Translate (0, -gm.globalSpeed * Time.deltaTime * 2, 0, Space.World);
 
 		if (transform.position.y < -10f) {

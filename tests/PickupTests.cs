@@ -5,15 +5,20 @@ using Xunit;
 
 public class PickupTests : GameTest
 {
+	void TakeCoins(int n)
+	{
+		for (int i = 0; i < n; i++) {
+			Field.PoolExtraction_CoinPrefab(PlayerPos, Quaternion.identity);
+			Frames(1);
+		}
+	}
+
 	[Fact]
 	public void CoinsRaiseTheMultiplierEveryDivisorAndTheTimeoutResetsIt()
 	{
 		Launch();
 		StartRun();
-		for (int i = 0; i < gm.multiplierDivisor; i++) {
-			Field.PoolExtraction_CoinPrefab(PlayerPos, Quaternion.identity);
-			Frames(1);
-		}
+		TakeCoins(gm.multiplierDivisor);
 		// Nine coins at 1, the tenth raises the multiplier to 2 before it counts.
 		Assert.Equal(2, gm.multiplier);
 		Assert.Equal(gm.multiplierDivisor - 1 + 2, gm.score);
@@ -28,10 +33,7 @@ public class PickupTests : GameTest
 	{
 		Launch();
 		StartRun();
-		for (int i = 0; i < gm.multiplierDivisor; i++) {
-			Field.PoolExtraction_CoinPrefab(PlayerPos, Quaternion.identity);
-			Frames(1);
-		}
+		TakeCoins(gm.multiplierDivisor);
 		for (int i = 0; i < 5; i++) {
 			Field.PoolExtraction_SuperCoinPrefab(PlayerPos, Quaternion.identity);
 			Frames(1);
