@@ -122,6 +122,7 @@ public class GPS : MonoBehaviour
                                       achievement.completed + " " +
                                       achievement.lastReportedDate + "\n";
                     }
+                    Debug.Log(myAchievements);
                 }
                 else
                 {

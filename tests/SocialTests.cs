@@ -28,6 +28,7 @@ public class SocialTests : GameTest
 		Assert.True(PlayGamesPlatform.Instance.GetAchievement("Cfjewijawiu_QA").IsUnlocked);
 		Assert.Equal(5, PlayGamesPlatform.Instance.GetAchievement("Cfjewijawiu_QA").currentSteps);
 		Run("call GameManager GPS.LoadAchievements");
+		Assert.Contains("Cfjewijawiu_QA 100 True", Log);
 
 		Assert.Equal(-1, gps.Get_Score());
 		gps.Score_UpdateLeaderboard(4321);
