@@ -73,10 +73,10 @@ public class GPS : MonoBehaviour
     }
 
     // metodo per accedere al gioco, bisogna attivarlo ad ogni lancio dell'app!!!!
-    public void SignIn()
+    public void SignIn(System.Action onSignedIn = null)
     {
         // Authentication is asynchronous. isSignin keeps its old value until this callback runs,
-        // and until then every report method does nothing.
+        // and until then every report method does nothing; onSignedIn runs once it has succeeded.
         Social.localUser.Authenticate((bool success) =>
         {
             if (success)
@@ -84,6 +84,10 @@ public class GPS : MonoBehaviour
                 Debug.Log("aut : succes");
                 isSignin = true;
                 Death_UnlockAchievement(PlayerPrefs.GetInt("Deaths", 0));
+                if (onSignedIn != null)
+                {
+                    onSignedIn();
+                }
             }
             else
             {
@@ -202,21 +206,21 @@ public class GPS : MonoBehaviour
 
             if (isSignin)
             {
-                // The bands do not overlap, so one call reports at most one achievement. A count
-                // of 120 reports only achDeath2, and 1000 or more reports only achDeath5.
-                if (death >= 30 && death < 100 && !PlayGamesPlatform.Instance.GetAchievement(achDeath1).IsUnlocked)
+                // Every threshold the count has reached is reported, so a count of 120 reports
+                // achDeath1 and achDeath2; the IsUnlocked checks skip those already unlocked.
+                if (death >= 30 && !PlayGamesPlatform.Instance.GetAchievement(achDeath1).IsUnlocked)
                 {
                     Social.ReportProgress(achDeath1, 100f, success => { });
                 }
-                if (death >= 100 && death < 250 && !PlayGamesPlatform.Instance.GetAchievement(achDeath2).IsUnlocked)
+                if (death >= 100 && !PlayGamesPlatform.Instance.GetAchievement(achDeath2).IsUnlocked)
                 {
                     Social.ReportProgress(achDeath2, 100f, success => { });
                 }
-                if (death >= 250 && death < 500 && !PlayGamesPlatform.Instance.GetAchievement(achDeath3).IsUnlocked)
+                if (death >= 250 && !PlayGamesPlatform.Instance.GetAchievement(achDeath3).IsUnlocked)
                 {
                     Social.ReportProgress(achDeath3, 100f, success => { });
                 }
-                if (death >= 500 && death < 1000 && !PlayGamesPlatform.Instance.GetAchievement(achDeath4).IsUnlocked)
+                if (death >= 500 && !PlayGamesPlatform.Instance.GetAchievement(achDeath4).IsUnlocked)
                 {
                     Social.ReportProgress(achDeath4, 100f, success => { });
                 }
@@ -228,6 +232,9 @@ public class GPS : MonoBehaviour
         }
     }
 
+    // The player's score from the last load that has come back; -1 until one has.
+    int res = -1;
+
     public int Get_Score() // funzione per ottenere il punteggio sul server
     {
         if (!initialized)
@@ -235,7 +242,6 @@ public class GPS : MonoBehaviour
             Init();
         }
 
-        int res = -1;
         if (isSignin)
         {
             Social.LoadScores(leaderboard, scores =>
@@ -249,7 +255,10 @@ public class GPS : MonoBehaviour
                         myScores += "\t" + score.userID + " " +
                                   score.formattedValue + " " +
                                   score.date + "\n";
-                        res = (int)score.value;
+                        if (score.userID == Social.localUser.id)
+                        {
+                            res = (int)score.value;
+                        }
                     }
                     Debug.Log(myScores);
                 }
@@ -307,8 +316,7 @@ public class GPS : MonoBehaviour
         }
         else
         {
-            SignIn();
-            Social.ShowAchievementsUI();
+            SignIn(Social.ShowAchievementsUI);
         }
     }
 
@@ -325,8 +333,7 @@ public class GPS : MonoBehaviour
         }
         else
         {
-            SignIn();
-            Social.ShowLeaderboardUI();
+            SignIn(Social.ShowLeaderboardUI);
         }
     }
 }

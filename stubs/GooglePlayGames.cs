@@ -1,7 +1,8 @@
 // Stand-in for the Play Games plugin (GooglePlayGames), a sign-in service: sign-in succeeds for a
 // local player; reported achievements and scores are kept in memory and come back from the load
-// calls; the Show...UI calls print what they would show. The types that the plugin's own files in
-// src/ name, and nothing calls, are bare declarations at the end.
+// calls; sign-in and the score load answer at the end of the frame, as the service answers later;
+// the Show...UI calls print what they would show, once signed in. The types that the plugin's own
+// files in src/ name, and nothing calls, are bare declarations at the end.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,10 +18,11 @@ namespace GooglePlayGames
 		public static bool DebugLogEnabled;
 		public static PlayGamesPlatform Instance { get; private set; }
 
-		class LocalUser : ILocalUser
+		public class LocalUser : ILocalUser
 		{
+			public string id { get; set; } = "local player";
 			public bool authenticated { get; set; }
-			public void Authenticate(Action<bool> callback) { authenticated = true; callback(true); }
+			public void Authenticate(Action<bool> callback) { Engine.answers.Add(() => { authenticated = true; callback(true); }); }
 		}
 
 		class Score : IScore
@@ -86,14 +88,14 @@ namespace GooglePlayGames
 		public void ReportScore(long score, string board, Action<bool> callback)
 		{
 			if (!user.authenticated) { callback(false); return; }
-			scores.Add(new Score { board = board, userID = "local player", value = score, date = DateTime.Now });
+			scores.Add(new Score { board = board, userID = user.id, value = score, date = DateTime.Now });
 			Log("score " + score + " on " + board);
 			callback(true);
 		}
 
 		public void LoadScores(string leaderboardID, Action<IScore[]> callback)
 		{
-			callback(scores.Where(s => s.board == leaderboardID).ToArray());
+			Engine.answers.Add(() => callback(scores.Where(s => s.board == leaderboardID).ToArray()));
 		}
 
 		public void LoadAchievements(Action<IAchievement[]> callback)
@@ -103,11 +105,13 @@ namespace GooglePlayGames
 
 		public void ShowAchievementsUI()
 		{
+			if (!user.authenticated) { Debug.Log("[Play Games] not signed in: no achievements screen"); return; }
 			Debug.Log("[Play Games] achievements screen: " + string.Join(", ", achievements.Values.Select(a => a.id + " " + a.percentCompleted + "%")));
 		}
 
 		public void ShowLeaderboardUI()
 		{
+			if (!user.authenticated) { Debug.Log("[Play Games] not signed in: no leaderboard screen"); return; }
 			Debug.Log("[Play Games] leaderboard screen: " + string.Join(", ", scores.Select(s => s.board + " " + s.value)));
 		}
 	}

@@ -27,6 +27,7 @@ public class CrashTests : GameTest
 		Assert.True(GooglePlayGames.PlayGamesPlatform.Instance.GetAchievement("YOUR_ACHIEVEMENT_ID_DEATH_1").IsUnlocked);
 		IScore[] scores = null;
 		Social.LoadScores("YOUR_LEADERBOARD_ID", s => scores = s);
+		Frames(1);
 		Assert.Equal(40, scores.Single().value);
 		Assert.Contains("[ads] video shown", Log);
 

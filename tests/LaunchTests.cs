@@ -28,6 +28,7 @@ public class LaunchTests : GameTest
 		Assert.True(Social.localUser.authenticated);
 		Assert.True(gm.gps.isSignin);
 		Assert.True(PlayGamesPlatform.Instance.GetAchievement("YOUR_ACHIEVEMENT_ID_DEATH_1").IsUnlocked);
+		Assert.False(PlayGamesPlatform.Instance.GetAchievement("YOUR_ACHIEVEMENT_ID_DEATH_2").IsUnlocked);
 
 		// No no-ads receipt: ads stay on.
 		Assert.False(gm.noAds);
@@ -41,5 +42,11 @@ public class LaunchTests : GameTest
 		Frames(30);
 		Assert.Equal("Theme 1", gm.musicManager.thememusicfade.GetComponent<UnityEngine.UI.Text>().text);
 		Assert.True(gm.musicManager.thememusicfade.GetComponent<UnityEngine.UI.Text>().color.a > 0);
+
+		// Past several thresholds, each one reached is reported.
+		Launch(("Deaths", 120));
+		Assert.True(PlayGamesPlatform.Instance.GetAchievement("YOUR_ACHIEVEMENT_ID_DEATH_1").IsUnlocked);
+		Assert.True(PlayGamesPlatform.Instance.GetAchievement("YOUR_ACHIEVEMENT_ID_DEATH_2").IsUnlocked);
+		Assert.False(PlayGamesPlatform.Instance.GetAchievement("YOUR_ACHIEVEMENT_ID_DEATH_3").IsUnlocked);
 	}
 }

@@ -17,6 +17,12 @@ public class SocialTests : GameTest
 		Assert.False(Social.localUser.authenticated);
 		Run("tap AchievementsButton");
 		Assert.True(Social.localUser.authenticated);
+		// The screens wait for the sign-in, which answers later.
+		Run("call GameManager GPS.SignOut");
+		Run("tap LeaderboardButton");
+		Assert.DoesNotContain("not signed in", Log);
+		Assert.Equal(2, Log.Split("[Play Games] achievements screen").Length - 1);
+		Assert.Equal(2, Log.Split("[Play Games] leaderboard screen").Length - 1);
 	}
 
 	[Fact]
@@ -30,10 +36,18 @@ public class SocialTests : GameTest
 		Run("call GameManager GPS.LoadAchievements");
 		Assert.Contains("Cfjewijawiu_QA 100 True", Log);
 
+		// The load answers a frame later; the score it gives back is the player's own.
 		Assert.Equal(-1, gps.Get_Score());
 		gps.Score_UpdateLeaderboard(4321);
+		Frames(1);
 		Assert.Equal(4321, gps.Get_Score());
 		Assert.Contains("Got 1 scores", Log);
+		var user = (PlayGamesPlatform.LocalUser)Social.localUser;
+		user.id = "rival";
+		gps.Score_UpdateLeaderboard(100);
+		user.id = "local player";
+		Frames(1);
+		Assert.Equal(4321, gps.Get_Score());
 	}
 
 	[Fact]
