@@ -119,23 +119,27 @@ public static class Scene
 		cg.speciaZoneCoinPrefab = Pooled<Supercoin>("SpecialZoneCoin", "Special_zone", 0.5f);
 		cg.coinsBlockPrefs = Pooled<SpecialCoinsBlock>("CoinsBlock", "Untagged", 0);
 		cg.superCoinsBlockPrefs = Pooled<SpecialCoinsBlock>("SuperCoinsBlock", "Untagged", 0);
-		cg.wallParticleFXDestroy = Ring("WallDestroyRing", 0.5f, 3, false, gm, cg);
+		cg.wallParticleFXDestroy = Ring("WallDestroyRing", 0.5f, 3, false);
 		cg.wallParticleFXCrash = Pooled<TimeKiller>("WallCrashFX", "Untagged", 0);
 		cg.wallParticleFXCrash.AddComponent<ParticleSystem>();
 		cg.wallParticleFXCrash.GetComponent<TimeKiller>().timeLife = 1;
 		cg.supercoinParticleFXExplosion = Pooled<FX_Shape_Explosion>("SupercoinExplosion", "Untagged", 0);
 		cg.supercoinParticleFXExplosion.AddComponent<ParticleSystem>();
 		cg.supercoinParticleFXExplosion.GetComponent<FX_Shape_Explosion>().timeLife = 0.5f;
-		cg.coinRing = Ring("CoinRing", 0.3f, 1, false, gm, cg);
+		cg.coinRing = Ring("CoinRing", 0.3f, 1, false);
 		cg.coinRing.AddComponent<AudioSource>();
-		cg.supercoinRing = Ring("SupercoinRing", 0.5f, 2, false, gm, cg);
+		cg.supercoinRing = Ring("SupercoinRing", 0.5f, 2, false);
 		cg.plus100Prefab = Pooled<FlyingGUIItem>("Plus100", "Untagged", 0);
 
 		// A crash or a broken wall on HIGH leaves a distortion whose ring destroys its owner.
 		GameObject distortion = Prefab("DistortionFX", "Untagged", 0);
-		GameObject distortionRing = Ring("DistortionRing", 0.4f, 4, true, gm, cg);
+		GameObject distortionRing = Ring("DistortionRing", 0.4f, 4, true);
 		distortionRing.transform.SetParent(distortion.transform);
 		distortionRing.GetComponent<RingFX>().destroyOnwer = true;
+		// Nothing initialises the distortion's ring when it is made, so its RingFX is made ready on
+		// the prefab itself and its clones carry their own sprite and PoolObject.
+		distortionRing.GetComponent<RingFX>().Init(gm, cg, 0);
+		distortionRing.SetActive(true);
 		pt.distortionFXPrefab = distortion;
 
 		// Screens, one per GameStatus, with the buttons ShapeHitManager knows by name.
@@ -144,7 +148,7 @@ public static class Scene
 		home.transform.GetChild(9).gameObject.AddComponent<ScaleInpulse>();
 		GameObject emitter = Child(home, "RingEmitter");
 		RingPulseEmitter rpe = emitter.AddComponent<RingPulseEmitter>();
-		rpe.ringPrefab = Ring("EmitterRing", 2, 4, true, gm, cg);
+		rpe.ringPrefab = Ring("EmitterRing", 2, 4, true);
 		rpe.emitDelay = 1;
 		rpe.ringsLifeTime = 2;
 		rpe.ringsFinalSize = 4;
@@ -243,11 +247,8 @@ public static class Scene
 		return g;
 	}
 
-	/// <summary>
-	/// A ring effect. Its RingFX is made ready on the prefab itself, as the inspector would hold it,
-	/// so that clones which nothing initialises still have their own sprite and PoolObject.
-	/// </summary>
-	static GameObject Ring(string name, float lifeTime, float finalSize, bool fixedPosition, GManager gm, CoinGenerator cg)
+	/// <summary>A ring effect, which the pool or the emitter initialises when it makes one.</summary>
+	static GameObject Ring(string name, float lifeTime, float finalSize, bool fixedPosition)
 	{
 		GameObject g = Pooled<RingFX>(name, "Untagged", 0);
 		RingFX ring = g.GetComponent<RingFX>();
@@ -256,8 +257,6 @@ public static class Scene
 		ring.fixedPosition = fixedPosition;
 		ring.start = Color.white;
 		ring.end = new Color(1, 1, 1, 0);
-		ring.Init(gm, cg, 0);
-		g.SetActive(true);
 		return g;
 	}
 

@@ -830,7 +830,7 @@ public class CoinGenerator : MonoBehaviour
 				}
 			}
 		}
-		current_generated_len = tmpPos.y;
+		current_generated_len = tmpPos.y - transform.position.y;
 		Calculate_TimeForNext ();
 	}
 

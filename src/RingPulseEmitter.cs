@@ -30,8 +30,11 @@ public class RingPulseEmitter : MonoBehaviour {
 			// The first ring appears on the first frame after Play, because Stop resets t to 0;
 			// after that one ring is made every emitDelay seconds.
 			if(t<=0) {
-				// Each ring is a new instance, not taken from a pool.
+				// Each ring is a new instance, not taken from a pool, so it is initialised here and
+				// shown again, as Init leaves it inactive.
 				RingFX r = Instantiate(ringPrefab,transform.position,Quaternion.identity).GetComponent<RingFX>();
+				r.Init(GameObject.Find("GameManager").GetComponent<GManager>(), null, 0);
+				r.gameObject.SetActive(true);
                 r.lifeTime = ringsLifeTime;
 				r.finalSize = ringsFinalSize;
 				r.fixedPosition = fixedPos;

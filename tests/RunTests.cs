@@ -13,6 +13,10 @@ public class RunTests : GameTest
 		Assert.True(Count("Coin") > 0);
 		Assert.True(Count("Wall") > 0);
 		Assert.Equal(1, Count("WayArrow"));
+		// The pattern's length runs from its first coin to its wall, wherever the spawner stands.
+		float first = GameObject.FindGameObjectsWithTag("Coin").Min(g => g.transform.position.y);
+		float last = GameObject.FindGameObjectsWithTag("Wall").Max(g => g.transform.position.y);
+		Assert.Equal(last - first, Field.current_generated_len, 3);
 		float y = GameObject.FindGameObjectsWithTag("Wall")[0].transform.position.y;
 		Frames(10);
 		Assert.True(GameObject.FindGameObjectsWithTag("Wall")[0].transform.position.y < y);
