@@ -611,8 +611,9 @@ public class CoinGenerator : MonoBehaviour
 
 	void Generate(){
 		int coinPos = Random.Range (-1, 2);
-		// Integer Random.Range excludes its upper bound, so a row holds 5 to 19 coins.
-		int coinsxBlock = Random.Range (5, 20);
+		// Integer Random.Range excludes its upper bound, so a row holds minPerBlock to maxPerBlock - 1
+		// coins.
+		int coinsxBlock = Random.Range (minPerBlock, maxPerBlock);
 		Vector3 tmpPos = new Vector3 (0, 0, 0);
 
 		if (coinPos == -1) {

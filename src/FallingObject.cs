@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A pooled way-arrow: it falls with the field and goes back to its pool below the screen.
+/// A pooled falling object (the way-arrow, and Coin builds on it): it falls with the field and goes
+/// back to its pool below the screen.
 /// </summary>
 public class FallingObject : MonoBehaviour {
 

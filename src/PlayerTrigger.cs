@@ -28,10 +28,10 @@ public class PlayerTrigger : MonoBehaviour {
 	public GameObject particlesShield;
 	public GameObject particlesMagnet;
 	
-	public void Init(GManager gameman,CoinGenerator poolobj) {
+	public void Init(GManager gameman,CoinGenerator cgen) {
 		
 		gm = gameman;
-		pool = poolobj;
+		pool = cgen;
 		
 		bloomScipt = Camera.main.GetComponent<BloomFX>();
 		
@@ -87,8 +87,7 @@ public class PlayerTrigger : MonoBehaviour {
 			other.gameObject.SetActive(false);
 			
 			if(g!=null) {
-				var asource = g.GetComponent<AudioSource>();
-				asource.pitch = coinSerierPitch;
+				g.GetComponent<AudioSource>().pitch = coinSerierPitch;
 			}
 			
 			//Aqui manejo los multiplicadores de escena
@@ -198,7 +197,7 @@ public class PlayerTrigger : MonoBehaviour {
 
 				// The distortion effect is created only on HIGH quality.
 				if(gm.graphicQuality == GManager.GraphicQuality.HIGH) {
-					var g = GameObject.Instantiate(distortionFXPrefab,other.transform.position,Quaternion.identity);
+					GameObject.Instantiate(distortionFXPrefab,other.transform.position,Quaternion.identity);
 				}
 				iTween.ShakePosition(Camera.main.gameObject,new Vector3(0.5f,0.5f,0.5f),0.25f);
 
@@ -222,7 +221,7 @@ public class PlayerTrigger : MonoBehaviour {
 				pos.z = -2f;
 
 				if(gm.graphicQuality == GManager.GraphicQuality.HIGH) {
-					var g = GameObject.Instantiate(distortionFXPrefab,pos,Quaternion.identity);
+					GameObject.Instantiate(distortionFXPrefab,pos,Quaternion.identity);
 				}
 				bloomScipt.DoLight();
 				

@@ -18,7 +18,7 @@ public class SoundAnalizer : MonoBehaviour {
 		// earlier children.
 		for (int i = 0; i < 16; i++)
 		{
-			GameObject go = Instantiate(spectrumBarPrefab,new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
+			GameObject go = Instantiate(spectrumBarPrefab,new Vector3(0f,0f,0f),Quaternion.identity);
 			go.transform.SetParent(spectrumBarOwner.transform);
 		}
 
